@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections;
+
+public class ScriptWarpPointNextScene : MonoBehaviour {
+
+	public string nameNextScene;
+
+	void OnTriggerEnter (Collider hit) {
+		if (hit.tag == "Player") {
+			GlobalVar.init.SendMessage("messageToWarp");
+			// With no scene name only messageToWarp is sent; nothing loads.
+			if (nameNextScene != null && nameNextScene != string.Empty) {
+				StartCoroutine (startNextScene ());
+			}
+			// Finishing MissionTutorial unlocks missions; a higher stored value is kept.
+			if (Application.loadedLevelName == "MissionTutorial" && PlayerPrefs.GetInt ("missionUnlock") < 1) 
+			{
+				PlayerPrefs.SetInt("missionUnlock", 1);
+			}
+		}
+	}
+
+	IEnumerator startNextScene () {
+		if (GameObject.Find ("XSoundSceneControl") != null) 
+		{
+			GameObject.Find ("XSoundSceneControl").SendMessage ("changeSceneMusicDown");
+		}
+		GlobalVar.isCanControl = false;
+		GameObject.Find ("GUI_Main").SendMessage ("messageFadeOut");
+		// The second lets the fade finish; control returns just before loading so the next scene
+		// starts controllable.
+		yield return new WaitForSeconds (1);
+		UnityAnalyticsIntegration.EventSendOne("timePlayFinishMission  "+Application.loadedLevelName,"Time",PlaytomicManager.getTimer());
+		GlobalVar.isCanControl = true;
+		Application.LoadLevel (nameNextScene);
+	}
+
+	void Start () 
+	{
+		// Restarts the timer per scene so the finish event measures this scene only.
+		PlaytomicManager.resetTimer ();
+		UnityAnalyticsIntegration.EventSendOne ("ResetTimer  "+Application.loadedLevelName, "Time", PlaytomicManager.getTimer ());
+	}
+}
