@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LoadSave : MonoBehaviour 
 {
-	void XXX ()
+	public static void XXX ()
 	{
 		// Missing keys read as 0, so a fresh install starts at level, exp and money 0.
 		GlobalVar.level = PlayerPrefs.GetInt ("level");

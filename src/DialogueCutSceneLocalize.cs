@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Data holder for one cutscene; isShowOnTop and dialogAll are paired by index.
 /// </summary>
-public class ScriptCutSceneDialog : MonoBehaviour 
+public class DialogueCutSceneLocalize : MonoBehaviour 
 {
 	public string nextSceneName;
 	public string saidName;

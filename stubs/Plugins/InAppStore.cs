@@ -1,0 +1,19 @@
+// Stand-in for the app store plug-in, the component on GUI_Main that takes OpenBuy. The store is
+// never reachable here, so it answers CantAccessAppStore; only a test's own call to AnswerWith
+// makes it answer otherwise.
+using UnityEngine;
+
+public class InAppStore : MonoBehaviour
+{
+	string answer = "CantAccessAppStore";
+
+	public void AnswerWith(string message)
+	{
+		answer = message;
+	}
+
+	void OpenBuy()
+	{
+		SendMessage(answer);
+	}
+}
