@@ -1,0 +1,21 @@
+// The scene builder that Application.LoadLevel hands each level name to.
+using UnityEngine;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		/// <summary>
+		/// Builds the level of that name; false where no builder knows it, and the level stays empty.
+		/// </summary>
+		public static bool Build(string level)
+		{
+			if (level == "MainMenu")
+			{
+				MainMenuScene.Build();
+				return true;
+			}
+			return false;
+		}
+	}
+}
