@@ -15,6 +15,11 @@ namespace Host
 				MainMenuScene.Build();
 				return true;
 			}
+			if (level.StartsWith("CutSceneMission"))
+			{
+				CutSceneScene.Build(int.Parse(level.Substring("CutSceneMission".Length)));
+				return true;
+			}
 			return false;
 		}
 	}
