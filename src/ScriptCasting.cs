@@ -9,7 +9,7 @@ public class ScriptCasting : MonoBehaviour
 	/// <summary>
 	/// Reach on each side of the player: shape 0 near, shape 1 wider.
 	/// </summary>
-	public float[] rangeAtk = {2.0f, 3.5f};
+	public float[] rangeAtk = {2.5f, 4.5f};
 	public float heightAtk = 2.0f;
 
 	/// <summary>

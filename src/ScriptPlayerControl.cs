@@ -59,9 +59,9 @@ public class ScriptPlayerControl : MonoBehaviour
 
 		if (path != null && path.Length > 1)
 		{
-			// A fight keeps the player inside its segment until the set is won.
+			// A fight keeps the player inside its segment until the set is won; the boss's does not.
 			float minX = path[0].x, maxX = path[path.Length - 1].x;
-			if (GlobalVar.fightMode)
+			if (GlobalVar.fightMode && !GlobalVar.fightModeBoss)
 			{
 				minX = path[GlobalVar.indexPathFightMode[0]].x;
 				maxX = path[GlobalVar.indexPathFightMode[1]].x;

@@ -20,7 +20,7 @@ namespace Host
 				CutSceneScene.Build(int.Parse(level.Substring("CutSceneMission".Length)));
 				return true;
 			}
-			return false;
+			return MissionScene.Build(level);
 		}
 	}
 }
