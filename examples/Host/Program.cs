@@ -166,7 +166,7 @@ namespace Host
 		static bool Seen(Transform t)
 		{
 			Vector3 scale = t.lossyScale;
-			if (scale.x == 0 || scale.y == 0)
+			if (Mathf.Abs(scale.x) < 0.01f || Mathf.Abs(scale.y) < 0.01f)
 			{
 				return false;
 			}
