@@ -221,7 +221,7 @@ namespace Host
 		static void PrintScreen(Action<string> output)
 		{
 			Output = output;
-			output("screen: " + string.Join(" | ", ScreenTexts()));
+			output("screen: " + string.Join(" | ", ScreenTexts()).Replace("\n", " "));
 		}
 	}
 }

@@ -223,7 +223,7 @@ namespace UnityEngine
 			{
 				b.Append(Escape(pair.Key)).Append('\t').Append(pair.Value[0]).Append('\t').Append(Escape(pair.Value.Substring(1))).Append('\n');
 			}
-			File.WriteAllText(file, b.ToString(), Encoding.UTF8);
+			File.WriteAllText(file, b.ToString(), new UTF8Encoding(false));
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }

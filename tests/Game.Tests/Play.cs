@@ -15,7 +15,7 @@ namespace Game.Tests
 	public sealed class Play : IDisposable
 	{
 		public readonly List<string> Log = new List<string>();
-		readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+		internal readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 
 		public Play(string level = "MainMenu")
 		{
