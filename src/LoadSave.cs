@@ -27,8 +27,7 @@ public class LoadSave : MonoBehaviour
 		GlobalVar.statMode[1,1] = PlayerPrefs.GetInt ("statModeDefL1") + 1;
 		GlobalVar.statMode[1,2] = PlayerPrefs.GetInt ("statModeDefL2") + 1;
 		GlobalVar.statMode[1,3] = PlayerPrefs.GetInt ("statModeDefL3") + 1;
-		// Row 1 column 4 reads the Combo key, sharing the value used for row 2 column 4.
-		GlobalVar.statMode[1,4] = PlayerPrefs.GetInt ("statModeComboL4") + 1;
+		GlobalVar.statMode[1,4] = PlayerPrefs.GetInt ("statModeDefL4") + 1;
 		GlobalVar.statMode[2,0] = PlayerPrefs.GetInt ("statModeComboL0") + 1;
 		GlobalVar.statMode[2,1] = PlayerPrefs.GetInt ("statModeComboL1") + 1;
 		GlobalVar.statMode[2,2] = PlayerPrefs.GetInt ("statModeComboL2") + 1;

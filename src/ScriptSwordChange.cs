@@ -35,10 +35,10 @@ public class ScriptSwordChange : MonoBehaviour {
 			PlayerPrefs.SetInt("aGuardian",1);
 		} else if (GlobalVar.comboLevel == 4) {
 			numSwordChange = 6;
-			PlayerPrefs.SetInt("aWindRunner",1);
+			PlayerPrefs.SetInt("aBladeDancer",1);
 		} else if (GlobalVar.agiLevel == 4) {
 			numSwordChange = 7;
-			PlayerPrefs.SetInt("aBladeDancer",1);
+			PlayerPrefs.SetInt("aWindRunner",1);
 		} else if (GlobalVar.skillLevel == 4) {
 			numSwordChange = 8;
 			PlayerPrefs.SetInt("aTemplar",1);
