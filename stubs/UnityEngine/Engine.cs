@@ -142,7 +142,7 @@ namespace UnityEngine
 			{
 				foreach (Coroutine c in mb.routines.ToArray())
 				{
-					if (!c.done && Time.time >= c.resumeAt && !mb.destroyed)
+					if (!c.done && Time.time >= c.resumeAt && Time.frameCount >= c.resumeFrame && !mb.destroyed)
 					{
 						c.Step();
 					}

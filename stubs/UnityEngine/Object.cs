@@ -377,6 +377,7 @@ namespace UnityEngine
 		internal readonly string methodName;
 		internal bool done;
 		internal float resumeAt;
+		internal int resumeFrame;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
@@ -386,7 +387,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs to the next yield; WaitForSeconds counts scaled time, anything else waits a frame.
+		/// Runs to the next yield; WaitForSeconds counts scaled time, anything else waits a frame; it
+		/// goes on no sooner than the next frame.
 		/// </summary>
 		internal void Step()
 		{
@@ -406,6 +408,7 @@ namespace UnityEngine
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			resumeAt = wait != null ? Time.time + wait.seconds : Time.time;
+			resumeFrame = Time.frameCount + 1;
 		}
 	}
 
