@@ -60,6 +60,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ThePlayerWalksOnlyWhenControlIsAllowedAndStaysOnThePath()
+		{
+			using (Play play = new Play("Mission1_1"))
+			{
+				play.Do("hold LeftArrow 1");
+				Assert.Equal(0f, GlobalVar.player.position.x, 3);
+				GlobalVar.isCanControl = false;
+				play.Do("hold RightArrow 0.5");
+				Assert.Equal(0f, GlobalVar.player.position.x, 3);
+				GlobalVar.isCanControl = true;
+				GlobalVar.isCanControlCounter = 0.5f;
+				play.Do("hold RightArrow 0.4");
+				Assert.Equal(0f, GlobalVar.player.position.x, 3);
+				play.Do("hold RightArrow 0.6");
+				Assert.InRange(GlobalVar.player.position.x, 1.5f, 2.5f);
+				Assert.Null(GlobalVar.player.GetComponent<ScriptCasting>().CastAttack(1));
+				play.Do("send Player aniCallAtkEnd2");
+				Assert.DoesNotContain(play.Log, line => line.StartsWith("Error"));
+			}
+		}
+
+		[Fact]
 		public void TheBossSetPlacesTheFourthMonster()
 		{
 			using (Play play = new Play("Mission1_4"))
