@@ -58,27 +58,35 @@ namespace Host
 			{
 				return true;
 			}
-			switch (word[0])
+			try
 			{
-			case "click":
-				Click(word[1]);
-				break;
-			case "key":
-				EngineHost.PressKey(Key(word[1]));
-				break;
-			case "hold":
-				EngineHost.HoldKey(Key(word[1]), Number(word[2]));
-				break;
-			case "wait":
-				EngineHost.RunSeconds(Number(word[1]));
-				break;
-			case "send":
-				Send(word);
-				break;
-			case "quit":
-				return false;
-			default:
-				Output("unknown command: " + word[0]);
+				switch (word[0])
+				{
+				case "click":
+					Click(word[1]);
+					break;
+				case "key":
+					EngineHost.PressKey(Key(word[1]));
+					break;
+				case "hold":
+					EngineHost.HoldKey(Key(word[1]), Number(word[2]));
+					break;
+				case "wait":
+					EngineHost.RunSeconds(Number(word[1]));
+					break;
+				case "send":
+					Send(word);
+					break;
+				case "quit":
+					return false;
+				default:
+					Output("unknown command: " + word[0]);
+					return true;
+				}
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+			{
+				Output("cannot read the command: " + line);
 				return true;
 			}
 			PrintScreen(Output);
