@@ -70,7 +70,6 @@ namespace UnityEngine
 	{
 		public float volume = 1f;
 		public AudioClip clip;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
@@ -226,7 +225,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 
 		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }

@@ -93,11 +93,6 @@ namespace UnityEngine
 		Transform transformValue;
 
 		public string tag = "Untagged";
-		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name) : this(name, true)
 		{

@@ -49,16 +49,13 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1f;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
@@ -138,11 +135,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, Mathf.Infinity);
 		}
 
 		static bool RayBox(Ray ray, Vector3 min, Vector3 max, out float enter)

@@ -46,17 +46,9 @@ namespace UnityEngine
 	{
 		None = 0,
 		Backspace = 8,
-		Tab = 9,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
-		A = 97,
-		D = 100,
-		UpArrow = 273,
-		DownArrow = 274,
 		RightArrow = 275,
 		LeftArrow = 276,
-		Menu = 319,
 	}
 
 	public enum TouchPhase
@@ -85,7 +77,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>(), buttonsHeld = new HashSet<int>();
+		static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
 		internal static List<Touch> touchList = new List<Touch>();
 
@@ -94,14 +86,13 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 			buttonsDown.Clear();
 			buttonsUp.Clear();
-			buttonsHeld.Clear();
 			keysDown.Clear();
 			keysHeld.Clear();
 			touchList = new List<Touch>();
 		}
 
-		internal static void Press(int button) { buttonsDown.Add(button); buttonsHeld.Add(button); }
-		internal static void Release(int button) { buttonsUp.Add(button); buttonsHeld.Remove(button); }
+		internal static void Press(int button) { buttonsDown.Add(button); }
+		internal static void Release(int button) { buttonsUp.Add(button); }
 		internal static void KeyDown(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); }
 		internal static void KeyUp(KeyCode key) { keysHeld.Remove(key); }
 
@@ -117,19 +108,16 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
-		public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 	}
 
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
 		OSXWebPlayer = 3,
 		WindowsWebPlayer = 5,
 		WindowsEditor = 7,
@@ -226,8 +214,6 @@ namespace UnityEngine
 			File.WriteAllText(file, b.ToString(), new UTF8Encoding(false));
 		}
 
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-
 		public static int GetInt(string key) { return GetInt(key, 0); }
 
 		public static int GetInt(string key, int defaultValue)
@@ -256,18 +242,11 @@ namespace UnityEngine
 			values[key] = "s" + value;
 			Save();
 		}
-
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Engine.log("Warning: " + message); }
 		public static void LogError(object message) { Engine.log("Error: " + message); }
 	}
 

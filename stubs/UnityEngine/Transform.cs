@@ -87,20 +87,7 @@ namespace UnityEngine
 			rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-
-		public Transform Find(string name)
-		{
-			foreach (Transform child in children)
-			{
-				if (child.name == name)
-				{
-					return child;
-				}
-			}
-			return null;
-		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -164,7 +151,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, false);
 			copy.components.Clear();
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			copy.SetActive(source.activeSelf);
 			map[source] = copy;
 			made.Add(copy);
