@@ -18,6 +18,13 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			foreach (GameObject go in SceneObjects())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 			scene = new List<GameObject>();
 			pendingDestroy.Clear();
 			pendingLevel = null;
