@@ -70,13 +70,13 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		const float Touching = 0.001f;
-		static HashSet<long> triggerPairs = new HashSet<long>();
+		static Dictionary<long, KeyValuePair<Collider, Collider>> triggerPairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		static HashSet<long> collisionPairs = new HashSet<long>();
 		static readonly Dictionary<Collider, int> ids = new Dictionary<Collider, int>(new ReferenceComparer<Collider>());
 
 		internal static void Reset()
 		{
-			triggerPairs = new HashSet<long>();
+			triggerPairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 			collisionPairs = new HashSet<long>();
 			ids.Clear();
 		}
@@ -234,9 +234,8 @@ namespace UnityEngine
 
 		static void Report(List<Collider> colliders)
 		{
-			HashSet<long> triggersNow = new HashSet<long>();
+			Dictionary<long, KeyValuePair<Collider, Collider>> triggersNow = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 			HashSet<long> collisionsNow = new HashSet<long>();
-			List<KeyValuePair<Collider, Collider>> exits = new List<KeyValuePair<Collider, Collider>>();
 			List<KeyValuePair<string, KeyValuePair<Collider, Collider>>> calls = new List<KeyValuePair<string, KeyValuePair<Collider, Collider>>>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
@@ -251,8 +250,8 @@ namespace UnityEngine
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					if (a.isTrigger || b.isTrigger)
 					{
-						triggersNow.Add(key);
-						calls.Add(new KeyValuePair<string, KeyValuePair<Collider, Collider>>(triggerPairs.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter", pair));
+						triggersNow[key] = pair;
+						calls.Add(new KeyValuePair<string, KeyValuePair<Collider, Collider>>(triggerPairs.ContainsKey(key) ? "OnTriggerStay" : "OnTriggerEnter", pair));
 					}
 					else if (Moving(a) || Moving(b))
 					{
@@ -264,15 +263,11 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (Collider a in colliders)
+			foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> before in triggerPairs)
 			{
-				foreach (Collider b in colliders)
+				if (!triggersNow.ContainsKey(before.Key))
 				{
-					long key = (long)Id(a) << 32 | (uint)Id(b);
-					if (triggerPairs.Contains(key) && !triggersNow.Contains(key))
-					{
-						calls.Add(new KeyValuePair<string, KeyValuePair<Collider, Collider>>("OnTriggerExit", new KeyValuePair<Collider, Collider>(a, b)));
-					}
+					calls.Add(new KeyValuePair<string, KeyValuePair<Collider, Collider>>("OnTriggerExit", before.Value));
 				}
 			}
 			triggerPairs = triggersNow;
