@@ -18,13 +18,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (GameObject go in SceneObjects())
-			{
-				if (go.transform.parent == null)
-				{
-					DestroyNow(go);
-				}
-			}
+			ClearScene();
 			scene = new List<GameObject>();
 			pendingDestroy.Clear();
 			pendingLevel = null;
@@ -36,6 +30,17 @@ namespace UnityEngine
 			Input.Reset();
 			Application.loadedLevelName = string.Empty;
 			Application.platform = RuntimePlatform.WindowsEditor;
+		}
+
+		static void ClearScene()
+		{
+			foreach (GameObject go in SceneObjects())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 		}
 
 		internal static void Register(GameObject go)
@@ -158,7 +163,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopRoutinesOfInactive(GameObject go)
+		internal static void StopRoutines(GameObject go)
 		{
 			foreach (Component c in go.components)
 			{
@@ -211,13 +216,10 @@ namespace UnityEngine
 			{
 				go.transform.parent.children.Remove(go.transform);
 			}
+			StopRoutines(go);
 			foreach (Component c in go.components)
 			{
 				c.destroyed = true;
-				if (c is MonoBehaviour)
-				{
-					((MonoBehaviour)c).StopAllCoroutines();
-				}
 			}
 			go.destroyed = true;
 			scene.Remove(go);
@@ -231,13 +233,7 @@ namespace UnityEngine
 		{
 			string level = pendingLevel;
 			pendingLevel = null;
-			foreach (GameObject go in SceneObjects())
-			{
-				if (go.transform.parent == null)
-				{
-					DestroyNow(go);
-				}
-			}
+			ClearScene();
 			pendingDestroy.Clear();
 			Physics.Reset();
 			Application.loadedLevelName = level;

@@ -145,7 +145,7 @@ namespace UnityEngine
 			activeSelfValue = value;
 			if (!value)
 			{
-				Engine.StopRoutinesOfInactive(this);
+				Engine.StopRoutines(this);
 			}
 		}
 
