@@ -86,14 +86,10 @@ namespace UnityEngine
 			List<Collider> all = new List<Collider>();
 			foreach (GameObject go in Engine.SceneObjects())
 			{
-				if (!go.activeInHierarchy)
-				{
-					continue;
-				}
 				foreach (Component c in go.components)
 				{
 					Collider col = c as Collider;
-					if (col != null && col.enabled && !col.destroyed)
+					if (col != null && Live(col))
 					{
 						all.Add(col);
 					}
@@ -265,7 +261,8 @@ namespace UnityEngine
 			}
 			foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> before in triggerPairs)
 			{
-				if (!triggersNow.ContainsKey(before.Key))
+				// As in Unity 4, a pair one of whose colliders was destroyed or deactivated gets no exit.
+				if (!triggersNow.ContainsKey(before.Key) && Live(before.Value.Key) && Live(before.Value.Value))
 				{
 					calls.Add(new KeyValuePair<string, KeyValuePair<Collider, Collider>>("OnTriggerExit", before.Value));
 				}
@@ -286,6 +283,11 @@ namespace UnityEngine
 					Tell(b.gameObject, call.Key, a);
 				}
 			}
+		}
+
+		static bool Live(Collider c)
+		{
+			return c.enabled && !c.destroyed && !c.gameObject.destroyed && c.gameObject.activeInHierarchy;
 		}
 
 		static bool Moving(Collider c)

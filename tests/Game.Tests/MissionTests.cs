@@ -235,6 +235,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnAttackEffectDestroyedOnTheMovingBlockSendsItNoTriggerExit()
+		{
+			using (Play play = new Play("MissionTutorial"))
+			{
+				play.Do("hold RightArrow 0.9", "wait 3", "hold RightArrow 1.5");
+				for (int i = 0; i < 3; i++)
+				{
+					play.Do("send Player aniCallAtk1", "wait 0.6");
+				}
+				Assert.DoesNotContain(play.Log, line => line.StartsWith("Error:"));
+			}
+		}
+
+		[Fact]
 		public void KillsDropCoinsThatPayAndGiveExperienceLevelsAndPoints()
 		{
 			using (Play play = new Play("Mission1_1"))
