@@ -81,6 +81,13 @@ namespace Host
 				LevelPieces.Others(from + 0.5f);
 			}
 
+			// GUI_Main first, so that its Start loads the save before the player's scripts read it.
+			GuiMainScene.Build();
+			if (level == "MissionTutorial")
+			{
+				GuiMainScene.TutorialIcons();
+			}
+
 			GameObject effect = Trigger("EffectAtk", Vector3.zero, new Vector3(3, 2, 2));
 			effect.tag = "BoundPlayerAtkOut";
 			EngineHost.MakePrefab(effect);
@@ -103,7 +110,7 @@ namespace Host
 			script.missionNumber = mission;
 			script.subMissionNumber = sub;
 			script.pathName = level;
-			script.monster = new[] {Monster("Monster1", 30, text, coin), Monster("Monster2", 40, text, coin), Monster("Monster3", 50, text, coin), Boss(text, coin)};
+			script.monster = new[] {Monster("Monster1", 30, text, coin), Monster("Monster2", 40, text, coin), Monster("Monster3", 50, text, coin), Boss(coin)};
 			List<Transform> checkPoints = new List<Transform> {CheckPoint(0, 0)};
 			for (int k = 0; k < sets.Length; k++)
 			{
@@ -118,11 +125,6 @@ namespace Host
 			Sound("XMusicFightMode", Vector3.zero);
 			Make("XSoundSceneControl", Vector3.zero).AddComponent<ScriptSceneSoundControl>().sf_victory = Clip("victory");
 
-			GuiMainScene.Build();
-			if (level == "MissionTutorial")
-			{
-				GuiMainScene.TutorialIcons();
-			}
 			if (level == "MissionArena")
 			{
 				ResultArena();
@@ -172,11 +174,14 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The boss, with a hit part on its arm that hands hits to the boss.
+		/// The boss, with a hit part on its arm that hands hits to the boss, and an NGUI damage text.
 		/// </summary>
-		static GameObject Boss(GameObject text, GameObject coin)
+		static GameObject Boss(GameObject coin)
 		{
-			GameObject boss = Monster("Boss", 200, text, coin);
+			UILabel text = Label("DamageTextNGUI", Vector3.zero, string.Empty);
+			text.gameObject.AddComponent<ScriptTextShowDamageNGUI>().iText = text;
+			EngineHost.MakePrefab(text.gameObject);
+			GameObject boss = Monster("Boss", 200, text.gameObject, coin);
 			GameObject arm = Trigger("BossArm", new Vector3(1.5f, 0.5f, 0), new Vector3(1, 0.5f, 1), boss.transform);
 			arm.tag = "Monster";
 			arm.AddComponent<ScriptAI3_3Bound>().goScript = boss.GetComponent<ScriptMonster>();

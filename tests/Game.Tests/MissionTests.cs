@@ -126,6 +126,14 @@ namespace Game.Tests
 				play.Do("send Player aniCallAtk1");
 				Assert.Equal(200 - GlobalVar.atkDamage, boss.hp);
 				Assert.DoesNotContain(play.Log, line => line.StartsWith("Error"));
+
+				// The boss's damage number is an NGUI label that rises and fades.
+				UILabel number = Play.Get<UILabel>("DamageTextNGUI(Clone)");
+				Assert.Contains(GlobalVar.atkDamage.ToString(), play.Screen);
+				float y = number.transform.position.y, alpha = number.color.a;
+				play.Do("wait 0.2");
+				Assert.True(number.transform.position.y > y);
+				Assert.True(number.color.a < alpha);
 			}
 		}
 
@@ -281,22 +289,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SwordFollowsTheLevelUnlessAStatIsAtTierFour()
+		public void SwordFollowsTheSavedLevelUnlessAStatIsAtTierFour()
 		{
 			using (Play play = new Play())
 			{
-				PlayerPrefs.SetInt("level", 20);
+				// A fresh run: the level is only in the save.
+				PlayerPrefs.SetInt("level", 10);
+				GlobalVar.level = 0;
 				play.Load("Mission1_1");
-				GlobalVar.isChangeSword = true;
-				EngineHost.RunFrame();
 				ScriptSwordChange sword = Play.Get<ScriptSwordChange>("Player");
-				Assert.True(sword.renSword[2].enabled);
+				Assert.True(sword.renSword[1].enabled);
 				Assert.False(sword.renSword[0].enabled);
 				GlobalVar.skillLevel = 4;
 				GlobalVar.isChangeSword = true;
 				EngineHost.RunFrame();
 				Assert.True(sword.renSword[8].enabled);
-				Assert.False(sword.renSword[2].enabled);
+				Assert.False(sword.renSword[1].enabled);
 				Assert.Equal(1, PlayerPrefs.GetInt("aTemplar"));
 				GlobalVar.skillLevel = 0;
 			}
