@@ -8,14 +8,22 @@ public class ScriptWarpPointNextScene : MonoBehaviour {
 	void OnTriggerEnter (Collider hit) {
 		if (hit.tag == "Player") {
 			GlobalVar.init.SendMessage("messageToWarp");
+			// What the mission won is kept for the next scene, whose GUI loads the save.
+			GlobalVar.saveGame ();
 			// With no scene name only messageToWarp is sent; nothing loads.
 			if (nameNextScene != null && nameNextScene != string.Empty) {
 				StartCoroutine (startNextScene ());
 			}
-			// Finishing MissionTutorial unlocks missions; a higher stored value is kept.
+			// Finishing MissionTutorial unlocks mission 1 and finishing MissionN_4 unlocks map N+1
+			// (4 is the arena); a higher stored value is kept.
 			if (Application.loadedLevelName == "MissionTutorial" && PlayerPrefs.GetInt ("missionUnlock") < 1) 
 			{
 				PlayerPrefs.SetInt("missionUnlock", 1);
+			}
+			ScriptInit init = GlobalVar.init.GetComponent<ScriptInit> ();
+			if (init.subMissionNumber == 4 && PlayerPrefs.GetInt ("missionUnlock") < init.missionNumber + 1) 
+			{
+				PlayerPrefs.SetInt("missionUnlock", init.missionNumber + 1);
 			}
 		}
 	}

@@ -170,12 +170,41 @@ namespace Game.Tests
 			using (Play play = new Play("Mission1_1"))
 			{
 				SetWon(5);
+				GlobalVar.money += 10;
+				GlobalVar.exp += 60;
 				Teleport(108);
 				play.Do("wait 1.2");
 				Assert.Equal(1, PlayerPrefs.GetInt("aDodgeMaster"));
 				Assert.Equal(1, PlayerPrefs.GetInt("aSwordMaster"));
 				Assert.Contains("Fly Like a Butterfly", GlobalVar.achiveUnlock);
 				Assert.Contains("level Mission1_2", play.Log);
+				// The next mission's start loads the save that the warp wrote.
+				Assert.Equal(110, GlobalVar.money);
+				Assert.Equal(60, GlobalVar.exp);
+			}
+		}
+
+		[Fact]
+		public void LeavingTheLastPartOfAMissionUnlocksTheNextMapAndKeepsAHigherValue()
+		{
+			using (Play play = new Play("Mission1_4"))
+			{
+				Teleport(GameObject.Find("WarpPoint").transform.position.x);
+				play.Do("wait 1.2", "wait 2", "click btPlay", "wait 3", "click btMapM2");
+				Assert.Equal(2, PlayerPrefs.GetInt("missionUnlock"));
+				Assert.Contains("GO>", play.Screen);
+
+				play.Load("Mission3_4");
+				Teleport(GameObject.Find("WarpPoint").transform.position.x);
+				play.Do("wait 1.2", "wait 2", "click btPlay", "wait 3", "click btMapArena");
+				Assert.Equal(4, PlayerPrefs.GetInt("missionUnlock"));
+				Assert.Contains("GO>", play.Screen);
+
+				play.Load("Mission1_4");
+				Teleport(GameObject.Find("WarpPoint").transform.position.x);
+				play.Do("wait 1.2");
+				Assert.Equal(4, play.Log.FindAll(line => line == "level MainMenu").Count);
+				Assert.Equal(4, PlayerPrefs.GetInt("missionUnlock"));
 			}
 		}
 
