@@ -22,6 +22,12 @@ namespace Game.Tests
 			EngineHost.RunFrame();
 		}
 
+		static void LeaveByTheWarp(Play play)
+		{
+			Teleport(GameObject.Find("WarpPoint").transform.position.x);
+			play.Do("wait 1.2");
+		}
+
 		static void SetWon(int sets)
 		{
 			GameObject.Find("0INIT").SendMessage("messageSetInMissionWin", sets);
@@ -189,20 +195,19 @@ namespace Game.Tests
 		{
 			using (Play play = new Play("Mission1_4"))
 			{
-				Teleport(GameObject.Find("WarpPoint").transform.position.x);
-				play.Do("wait 1.2", "wait 2", "click btPlay", "wait 3", "click btMapM2");
+				LeaveByTheWarp(play);
+				play.Do("wait 2", "click btPlay", "wait 3", "click btMapM2");
 				Assert.Equal(2, PlayerPrefs.GetInt("missionUnlock"));
 				Assert.Contains("GO>", play.Screen);
 
 				play.Load("Mission3_4");
-				Teleport(GameObject.Find("WarpPoint").transform.position.x);
-				play.Do("wait 1.2", "wait 2", "click btPlay", "wait 3", "click btMapArena");
+				LeaveByTheWarp(play);
+				play.Do("wait 2", "click btPlay", "wait 3", "click btMapArena");
 				Assert.Equal(4, PlayerPrefs.GetInt("missionUnlock"));
 				Assert.Contains("GO>", play.Screen);
 
 				play.Load("Mission1_4");
-				Teleport(GameObject.Find("WarpPoint").transform.position.x);
-				play.Do("wait 1.2");
+				LeaveByTheWarp(play);
 				Assert.Equal(4, play.Log.FindAll(line => line == "level MainMenu").Count);
 				Assert.Equal(4, PlayerPrefs.GetInt("missionUnlock"));
 			}
