@@ -489,6 +489,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 								
 								UnityAnalyticsIntegration.EventSendOne( "ClickPlayGame", "State", Application.loadedLevelName );
 									
+								initMissionMode();
 							}
 							else if(tmpTouchName=="btAchive")
 							{

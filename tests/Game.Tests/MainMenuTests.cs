@@ -51,6 +51,10 @@ namespace Game.Tests
 				play.Do("click btLanguage");
 				Assert.Equal(0, PlayerPrefs.GetInt("Language"));
 				Assert.Contains("Play", play.Screen);
+				play.Touch("btLanguage", TouchPhase.Began, TouchPhase.Ended);
+				play.Touch("btPlay", TouchPhase.Began, TouchPhase.Ended);
+				ScriptMainMenuControl menu = Play.Get<ScriptMainMenuControl>("MainMenuControl");
+				Assert.Same(menu.textureMapCN[0], menu.matMap.mainTexture);
 			}
 		}
 

@@ -48,6 +48,21 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// One finger on the named object, as a phone sends it: a frame for each phase.
+		/// </summary>
+		public void Touch(string name, params TouchPhase[] phases)
+		{
+			EngineHost.Platform = RuntimePlatform.Android;
+			Vector3 point = Host.Program.ScreenPointOf(name).Value;
+			foreach (TouchPhase phase in phases)
+			{
+				EngineHost.SetTouches(new UnityEngine.Touch(point, phase));
+				EngineHost.RunFrame();
+			}
+			EngineHost.SetTouches();
+		}
+
 		public List<string> Screen { get { return Host.Program.ScreenTexts(); } }
 
 		public static T Get<T>(string name) where T : Component
