@@ -978,7 +978,8 @@ public class ScriptMainMenuControl : MonoBehaviour {
 		}
 		
 		
-		if(Input.GetKeyDown(KeyCode.Escape)){
+		// Once a scene change has started, Escape is ignored so the load goes on.
+		if(Input.GetKeyDown(KeyCode.Escape) && !isChangeScene){
 			
 			
 			// The quit prompt toggles only when the pending camera target is the main screen. On
@@ -1025,8 +1026,8 @@ public class ScriptMainMenuControl : MonoBehaviour {
 				GameObject.Find("Achivement").SendMessage("mesBack");
 				
 				// This stops every coroutine on this object, including a pending
-				// activeMissionMode, activeAchivementMode, activeCreditsMode or changeScene. A
-				// screen that is still fading in therefore never activates after Escape.
+				// activeMissionMode, activeAchivementMode or activeCreditsMode. A screen that is
+				// still fading in therefore never activates after Escape.
 				StopAllCoroutines();
 			}
 			
@@ -1189,7 +1190,10 @@ public class ScriptMainMenuControl : MonoBehaviour {
 	public Transform btContinueYes;
 	public Transform btContinueNo;
 	
+	bool isChangeScene;
 	IEnumerator changeScene(string nameScene){
+		
+		isChangeScene = true;
 		
 		// fade
 		foreach(Collider menu in playColliderMenu){

@@ -105,7 +105,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MapSelectsOnlyUnlockedMissionsAndGoLoadsTheirScene()
+		public void MapSelectsOnlyUnlockedMissionsAndGoLoadsTheirSceneThoughEscapeIsPressed()
 		{
 			using (Play play = new Play())
 			{
@@ -116,7 +116,7 @@ namespace Game.Tests
 				play.Do("click btMapTu");
 				Assert.Contains("Mission Tutorial", play.Screen);
 				Assert.Contains("GO>", play.Screen);
-				play.Do("click TextBtGO", "wait 1.1");
+				play.Do("click TextBtGO", "wait 0.3", "key Escape", "wait 1.1");
 				Assert.Contains("level MissionTutorial", play.Log);
 			}
 		}
