@@ -99,8 +99,8 @@ public class ScriptResultArena : MonoBehaviour
 					RaycastHit hit;
 					Ray rayTouch = cam.ScreenPointToRay (new Vector3 (itouch.position.x,itouch.position.y,0));
 					
-					// Ignores taps while more than one finger is down.
-					if ((Physics.Raycast (rayTouch,out hit,10)) && (Input.touchCount == 1))
+					// Acts when the finger lifts, and ignores taps while more than one finger is down.
+					if ((Physics.Raycast (rayTouch,out hit,10)) && (Input.touchCount == 1) && (itouch.phase == TouchPhase.Ended))
 					{
 						if (hit.collider.name == "btQuit")
 						{

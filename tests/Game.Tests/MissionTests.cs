@@ -394,7 +394,10 @@ namespace Game.Tests
 				Assert.True(Vector3.Distance(cam.transform.position, new Vector3(0, -300, -8)) < 0.2f);
 				play.Do("click btRetry", "wait 1.1");
 				Assert.False(cam.enabled);
-				play.Do("send ResultArena activeResult", "wait 3", "click btQuit", "wait 1.1");
+				play.Do("send ResultArena activeResult", "wait 3");
+				play.Touch("btQuit", TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary, TouchPhase.Ended);
+				play.Do("wait 1.1");
+				Assert.Single(play.Log.FindAll(line => line.Contains("timePlayToExit")));
 				Assert.Contains("level MainMenu", play.Log.GetRange(2, play.Log.Count - 2));
 			}
 		}
