@@ -248,9 +248,8 @@ public class ScriptBlackCut : MonoBehaviour
 			{
 				if (Input.GetMouseButtonDown (0))
 				{
-					// Any index past the line length counts as finished; lines over 100 characters
-					// would resume typing after this.
-					indexTxt = 100;
+					// The index moves to the line's end, so typing does not resume.
+					indexTxt = dialogAll[stepDialog].Length;
 					isEndLine = true;
 					if (showTop[stepDialog])
 					{
@@ -268,7 +267,7 @@ public class ScriptBlackCut : MonoBehaviour
 				{
 					if (Input.touches[0].phase == TouchPhase.Began)
 					{
-						indexTxt = 100;
+						indexTxt = dialogAll[stepDialog].Length;
 						isEndLine = true;
 						if (showTop[stepDialog])
 						{
@@ -369,7 +368,7 @@ public class ScriptBlackCut : MonoBehaviour
 			txtUnder.text = string.Empty;
 			stepDialog += 1;
 		}
-		else
+		else if (!isLastLine)
 		{
 			isLastLine = true;
 			UnityAnalyticsIntegration.EventSendOne ("seeAllCutScene  ","State",Application.loadedLevelName);
