@@ -1130,7 +1130,7 @@ public class ScriptGUIMainGame : MonoBehaviour
 
                 if (LocalizeManager.language == Language.En)
                 {
-                    GlobalVar.achiveUnlock.Add("aBladeDancer");
+                    GlobalVar.achiveUnlock.Add("Blade Dancer");
                 }
                 else if (LocalizeManager.language == Language.Cn)
                 {
@@ -1173,7 +1173,7 @@ public class ScriptGUIMainGame : MonoBehaviour
 
                 if (LocalizeManager.language == Language.En)
                 {
-                    GlobalVar.achiveUnlock.Add("aWindRunner");
+                    GlobalVar.achiveUnlock.Add("Wind Runner");
 
                 }
                 else if (LocalizeManager.language == Language.Cn)
