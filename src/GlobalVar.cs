@@ -98,7 +98,7 @@ public static class GlobalVar
 
 	public static void loadGame()
 	{
-		LoadSave.XXX();
+		LoadSave.loadGame();
 	}
 
 	/// <summary>

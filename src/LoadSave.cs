@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LoadSave : MonoBehaviour 
 {
-	public static void XXX ()
+	public static void loadGame ()
 	{
 		// Missing keys read as 0, so a fresh install starts at level, exp and money 0.
 		GlobalVar.level = PlayerPrefs.GetInt ("level");
