@@ -1542,11 +1542,11 @@ public class ScriptGUIMainGame : MonoBehaviour
 	{
 		for(int i = 0; i < 5; i++)
 		{
-			GameObject.Find("atk"+i.ToString()).SendMessage("messageMode", int.Parse(GlobalVar.statMode[0,i].ToString()));
-			GameObject.Find("def"+i.ToString()).SendMessage("messageMode", int.Parse(GlobalVar.statMode[1,i].ToString()));
-			GameObject.Find("combo"+i.ToString()).SendMessage("messageMode", int.Parse(GlobalVar.statMode[2,i].ToString()));
-			GameObject.Find("agi"+i.ToString()).SendMessage("messageMode", int.Parse(GlobalVar.statMode[3,i].ToString()));
-			GameObject.Find("skill"+i.ToString()).SendMessage("messageMode", int.Parse(GlobalVar.statMode[4,i].ToString()));
+			GameObject.Find("atk"+i.ToString()).SendMessage("messageMode", GlobalVar.statMode[0,i]);
+			GameObject.Find("def"+i.ToString()).SendMessage("messageMode", GlobalVar.statMode[1,i]);
+			GameObject.Find("combo"+i.ToString()).SendMessage("messageMode", GlobalVar.statMode[2,i]);
+			GameObject.Find("agi"+i.ToString()).SendMessage("messageMode", GlobalVar.statMode[3,i]);
+			GameObject.Find("skill"+i.ToString()).SendMessage("messageMode", GlobalVar.statMode[4,i]);
 		}
 	}
 	
