@@ -10,7 +10,7 @@ public class ScriptResultArena : MonoBehaviour
 {
 	public Camera cam;
 	private Vector3 camTmpPos;
-	private Quaternion camTmoQua;
+	private Quaternion camTmpQua;
 	
 	public Renderer[] lighting;
 	public Renderer groundRenderer;
@@ -31,7 +31,7 @@ public class ScriptResultArena : MonoBehaviour
 		// ease it back.
 		cam.enabled = false;
 		camTmpPos = cam.transform.position;
-		camTmoQua = cam.transform.rotation;
+		camTmpQua = cam.transform.rotation;
 		cam.transform.position += Vector3.back;
 		cam.transform.rotation = Quaternion.AngleAxis (90,Vector3.right);
 	}
@@ -42,7 +42,7 @@ public class ScriptResultArena : MonoBehaviour
 		{
 			groundRenderer.material.color = Color.Lerp (groundRenderer.material.color,Color.white,Time.deltaTime * 3);
 			cam.transform.position = Vector3.Lerp (cam.transform.position,camTmpPos,Time.deltaTime);
-			cam.transform.rotation = Quaternion.Lerp (cam.transform.rotation,camTmoQua,Time.deltaTime);
+			cam.transform.rotation = Quaternion.Lerp (cam.transform.rotation,camTmpQua,Time.deltaTime);
 			
 			for (int i=0; i<lighting.Length; i++)
 			{
