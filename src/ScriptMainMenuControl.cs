@@ -336,7 +336,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 						{
 						
 							// save language
-							PlayerPrefs.SetInt("Language" , 1);
+							PlayerPrefs.SetInt("Language" , (int)Language.Cn);
 						
 							LocalizeManager.language = Language.Cn;
 						
@@ -345,7 +345,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 						{
 						
 							// save language
-							PlayerPrefs.SetInt("Language" , 0);
+							PlayerPrefs.SetInt("Language" , (int)Language.En);
 						
 							LocalizeManager.language = Language.En;
 						}
@@ -513,7 +513,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 								{
 								
 									// save language
-									PlayerPrefs.SetInt("Language" , 1);
+									PlayerPrefs.SetInt("Language" , (int)Language.Cn);
 								
 									LocalizeManager.language = Language.Cn;
 								
@@ -522,7 +522,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 								{
 								
 									// save language
-									PlayerPrefs.SetInt("Language" , 0);
+									PlayerPrefs.SetInt("Language" , (int)Language.En);
 								
 									LocalizeManager.language = Language.En;
 								}
