@@ -15,7 +15,7 @@ public class ScriptMoveBlock : MonoBehaviour {
 	private Transform player;
 	private Vector3 tmpPlayer;
 	private Vector3 vel = Vector3.zero;
-	private bool stan;
+	private bool isPlayerOn;
 	private Vector3 tmpOwn;
 	private bool isEnd = true;
 	private Transform iTransform;
@@ -59,7 +59,7 @@ public class ScriptMoveBlock : MonoBehaviour {
 			}
 		}
 		// Horizontal blocks push the player by their own movement since last frame.
-		if (stan && horizontal && !tmpOwn.Equals (iTransform.position)) {
+		if (isPlayerOn && horizontal && !tmpOwn.Equals (iTransform.position)) {
 			player.position += iTransform.position - tmpOwn;
 		}
 		tmpOwn = iTransform.position;
@@ -74,7 +74,7 @@ public class ScriptMoveBlock : MonoBehaviour {
 			{
 				isEnd = true;
 			}
-			if(stan && !horizontal && !tmpOwn.Equals(iTransform.position))
+			if(isPlayerOn && !horizontal && !tmpOwn.Equals(iTransform.position))
 			{
 				// Vertical blocks lock the player's height to the block plus the offset taken on
 				// entry.
@@ -86,7 +86,7 @@ public class ScriptMoveBlock : MonoBehaviour {
 	void OnTriggerEnter (Collider hit) {
 		if(hit.collider.tag == "Player")
 		{
-			stan = true;
+			isPlayerOn = true;
 			// Reset so the first carried frame moves the player by nothing.
 			tmpOwn = iTransform.position;
 			// Taken once on entry; later height changes on the block are not tracked.
@@ -97,7 +97,7 @@ public class ScriptMoveBlock : MonoBehaviour {
 	void OnTriggerExit (Collider hit) {
 		if(hit.collider.tag == "Player")
 		{
-			stan = false;
+			isPlayerOn = false;
 		}
 	}
 
