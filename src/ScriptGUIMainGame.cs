@@ -248,9 +248,7 @@ public class ScriptGUIMainGame : MonoBehaviour
 				// ignored.
 				if (Physics.Raycast( CamGUIMain.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0)), out hit, 10.0f)) 
 				{
-					Collider collider = hit.collider;
-					
-					tmpTouchName = collider.name;
+					tmpTouchName = hit.collider.name;
 				}
 				else
 					tmpTouchName = string.Empty;
@@ -620,9 +618,7 @@ public class ScriptGUIMainGame : MonoBehaviour
 					RaycastHit hit;
 					if (Physics.Raycast( CamGUIMain.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0)), out hit, 10.0f)) 
 					{
-						Collider collider = hit.collider;
-						
-						tmpTouchName = collider.name;
+						tmpTouchName = hit.collider.name;
 					}
 					else
 						tmpTouchName = string.Empty;

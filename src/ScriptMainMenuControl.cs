@@ -462,8 +462,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 			
 					if(Physics.Raycast(guiCam.ScreenPointToRay(new Vector3(touch.position.x,touch.position.y,0)),out hit,20))
 					{
-						Collider touchCollider = hit.collider;
-						tmpTouchName  = touchCollider.name;
+						tmpTouchName  = hit.collider.name;
 					} else
 						tmpTouchName = string.Empty;
 			
@@ -810,8 +809,7 @@ public class ScriptMainMenuControl : MonoBehaviour {
 			
 					if(Physics.Raycast(mainCam.ScreenPointToRay(new Vector3(touch.position.x,touch.position.y,0)),out hit,50))
 					{
-						Collider touchCollider = hit.collider;
-						tmpTouchNameMain  = touchCollider.name;
+						tmpTouchNameMain  = hit.collider.name;
 					} else
 						tmpTouchNameMain = string.Empty;
 			
